@@ -13,203 +13,203 @@ using System.Security.Principal;
 
 internal partial class Module1
 {
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static void Sleep(uint p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void destroyString(std.o* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void* @new(uint p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void delete(void* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void* CreateMutexA(_SECURITY_ATTRIBUTES* p0, int p1, sbyte* p2);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int QueryPerformanceFrequency(_LARGE_INTEGER* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int QueryPerformanceCounter(_LARGE_INTEGER* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static void exit(int p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static void PostQuitMessage(int p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3dx9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe D3DXMATRIX* D3DXMatrixPerspectiveFovLH(D3DXMATRIX* p0, float p1, float p2, float p3, float p4);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static int ShowCursor(int p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int MessageBoxA(HWND__* p0, sbyte* p1, sbyte* p2, uint p3);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3dx9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe D3DXMATRIX* D3DXMatrixOrthoLH(D3DXMATRIX* p0, float p1, float p2, float p3, float p4);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int DefWindowProcA(HWND__* p0, uint p1, uint p2, int p3);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void* malloc(uint p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void free(void* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3dx9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe D3DXMATRIX* D3DXMatrixLookAtLH(D3DXMATRIX* p0, D3DXVECTOR3* p1, D3DXVECTOR3* p2, D3DXVECTOR3* p3);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3d9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe IDirect3D9* Direct3DCreate9(uint p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int mbstowcs_s(uint* p0, char* p1, uint p2, sbyte* p3, uint p4);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("dinput8", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int DirectInput8Create(HINSTANCE__* p0, uint p1, _GUID* p2, void** p3, IUnknown* p4);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int TranslateMessage(tagMSG* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int PeekMessageA(tagMSG* p0, HWND__* p1, uint p2, uint p3, uint p4);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int DispatchMessageA(tagMSG* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int MessageBoxW(HWND__* p0, char* p1, char* p2, uint p3);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void* streamToPointer(std.ios_base* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public extern static unsafe bool streamFailed(std.ios_base* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void closeFileStream(std.ab* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe std.o* createString(std.o* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe std.o* copyString(std.o* p0, std.o* p1);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe sbyte* getStringCharacter(std.o* p0, uint p1);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe uint getStringLength(std.o* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe std.ab* openFileStream(std.ab* p0, sbyte* p1, int p2, int p3, int p4);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void destroyFileStream(std.ab* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe std.p* readLine(std.p* p0, std.o* p1);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe std.o* concatenateString(std.o* p0, std.o* p1, sbyte* p2);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int ScreenToClient(HWND__* p0, tagPOINT* p1);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int GetCursorPos(tagPOINT* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe uint GetModuleFileNameA(HINSTANCE__* p0, sbyte* p1, uint p2);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe uint GetFileAttributesA(sbyte* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3dx9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int D3DXLoadMeshFromXA(sbyte* p0, uint p1, IDirect3DDevice9* p2, ID3DXBuffer** p3, ID3DXBuffer** p4, ID3DXBuffer** p5, uint* p6, ID3DXMesh** p7);
@@ -218,52 +218,52 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void* newArray(uint p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3dx9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int D3DXCreateTextureFromFileA(IDirect3DDevice9* p0, sbyte* p1, IDirect3DTexture9** p2);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int ReleaseMutex(void* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe void _wassert(char* p0, char* p1, uint p2);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("kernel32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe uint WaitForSingleObject(void* p0, uint p1);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe ushort RegisterClassExA(tagWNDCLASSEXA* p0);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe HWND__* CreateWindowExA(uint p0, sbyte* p1, sbyte* p2, uint p3, int p4, int p5, int p6, int p7, HWND__* p8, HMENU__* p9, HINSTANCE__* p10, void* p11);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe int ShowWindow(HWND__* p0, int p1);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe HICON__* LoadCursorA(HINSTANCE__* p0, sbyte* p1);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3dx9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe D3DXMATRIX* D3DXMatrixMultiply(D3DXMATRIX* p0, D3DXMATRIX* p1, D3DXMATRIX* p2);
 
-    [DllImport("", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("d3dx9", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public extern static unsafe D3DXMATRIX* D3DXMatrixRotationYawPitchRoll(D3DXMATRIX* p0, float p1, float p2, float p3);
@@ -522,7 +522,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void handleObjectEvent(PSGridObject* t, PSEvent* _event)
     {
-        lm(*(PSState**)((int)t + 288), _event);
+        *(int*)((int)t + 288) = (int)lm(*(PSState**)((int)t + 288), _event);
     }
 
     internal unsafe static void initializeMutexGc()
@@ -569,8 +569,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Only the single step cost toward the reference is stored at +32. It is not added to any
-    /// earlier cost.
+    /// The movement cost at +32 is the reference's movement cost plus the step cost toward the
+    /// reference.
     /// </summary>
     internal unsafe static int updateMovementCost(PSGridPosition* t, PSGridPosition* referencePosition)
     {
@@ -583,6 +583,7 @@ internal partial class Module1
         {
             num = 10;
         }
+        num += *(int*)((int)referencePosition + 32);
         *(int*)((int)t + 32) = num;
         return num;
     }
@@ -792,7 +793,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Asin only covers -pi/2 to pi/2. For negative x the angle is mirrored and offset by 3.14 to
+    /// Asin only covers -pi/2 to pi/2. For negative x the angle is mirrored and offset by pi to
     /// reach the left half-plane, and the result is negated. For x = y = 0 the length is zero and
     /// the result is NaN.
     /// </summary>
@@ -807,9 +808,7 @@ internal partial class Module1
         if (x < 0f)
         {
             sign = -1f;
-            // 3.14 is used instead of Math.PI, so left-half angles are off by about 0.0016
-            // radians.
-            offset = 3.14f;
+            offset = (float)Math.PI;
         }
         return -(sign * angle + offset);
     }
