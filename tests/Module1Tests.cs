@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Xunit;
@@ -216,5 +217,25 @@ public unsafe class Module1Tests
         Assert.Equal(Module1.cameraTargetX, *(float*)((int)Module1.camera + 64));
         Assert.Equal(25f, *(float*)((int)Module1.camera + 68));
         Assert.Equal(Module1.cameraTargetZ, *(float*)((int)Module1.camera + 72));
+    }
+
+    // Job: loading and registering meshes.
+    [Fact]
+    public void MeshLoadsFromAnXFileAndRegisters()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".x");
+        File.WriteAllText(file, "xof 0303txt 0032\nMesh box {\n MeshMaterialList {\n  2;\n  Material red {\n   1.0;0.0;0.0;1.0;;\n  }\n  Material blue {\n   0.0;0.0;1.0;1.0;;\n  }\n }\n}\n");
+        sbyte* id = Text("box");
+        PSMesh* mesh = Module1.initializeMesh((PSMesh*)Module1.@new(28u), null, Text(file), id);
+        File.Delete(file);
+        Assert.NotEqual(0, *(int*)mesh);
+        Assert.Equal(2, *(int*)((int)mesh + 12));
+        Assert.Equal((int)id, *(int*)((int)mesh + 16));
+        Module1.registerMesh(mesh);
+        Assert.Contains((int)mesh, Elements(Module1.hf));
+
+        PSMesh* missing = Module1.initializeMesh((PSMesh*)Module1.@new(28u), null, Text(file), id);
+        Assert.Equal(0, *(int*)missing);
+        Assert.Equal(0, *(int*)((int)missing + 12));
     }
 }
