@@ -6,7 +6,7 @@
 internal partial class Module1
 {
     internal unsafe static void* cy, ep, ev, fl, fs, fv, fz, gc, hi, hr, hw, ic;
-    internal unsafe static PSLinkedList* fi, hf, hm;
+    internal unsafe static PSLinkedList* fi, hm, meshList;
     internal unsafe static PSCamera* camera;
     internal static float cameraTargetX, cameraTargetZ;
 
@@ -35,7 +35,7 @@ internal partial class Module1
     /// one whose event type matches the event's type, compared as strings. With no match the
     /// state stays as it is.
     /// </summary>
-    internal unsafe static PSState* lm(PSState* t, PSEvent* _event)
+    internal unsafe static PSState* handleStateEvent(PSState* t, PSEvent* _event)
     {
         PSLinkedNode* node = **(PSLinkedNode***)((int)t + 4);
         while (node != null)
@@ -54,7 +54,7 @@ internal partial class Module1
     /// Loads the mesh into +0, its materials buffer into +4 and its material count into +12, in
     /// system memory (D3DXMESH_SYSTEMMEM). On failure the fields keep what initializeMesh wrote.
     /// </summary>
-    internal unsafe static void nn(PSMesh* t, IDirect3DDevice9* pDevice, sbyte* filename)
+    internal unsafe static void loadMesh(PSMesh* t, IDirect3DDevice9* pDevice, sbyte* filename)
     {
         D3DXLoadMeshFromXA(filename, 0x110u, pDevice, null, (ID3DXBuffer**)((int)t + 4), null, (uint*)((int)t + 12), (ID3DXMesh**)t);
     }

@@ -522,7 +522,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void handleObjectEvent(PSGridObject* t, PSEvent* _event)
     {
-        *(int*)((int)t + 288) = (int)lm(*(PSState**)((int)t + 288), _event);
+        *(int*)((int)t + 288) = (int)handleStateEvent(*(PSState**)((int)t + 288), _event);
     }
 
     internal unsafe static void initializeMutexGc()
@@ -814,8 +814,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The pointer fields are zeroed before nn runs so it starts from a known state. The id is set
-    /// afterwards, and the fields at +20 and +24 are cleared last.
+    /// The pointer fields are zeroed before loadMesh runs so it starts from a known state. The id is
+    /// set afterwards, and the fields at +20 and +24 are cleared last.
     /// </summary>
     internal unsafe static PSMesh* initializeMesh(PSMesh* t, IDirect3DDevice9* pDevice, sbyte* filename, sbyte* id)
     {
@@ -823,7 +823,7 @@ internal partial class Module1
         *(int*)((int)t + 4) = 0;
         *(int*)((int)t + 8) = 0;
         *(int*)((int)t + 12) = 0;
-        nn(t, pDevice, filename);
+        loadMesh(t, pDevice, filename);
         *(int*)((int)t + 16) = (int)id;
         *(int*)((int)t + 20) = 0;
         *(int*)((int)t + 24) = 0;
@@ -838,15 +838,15 @@ internal partial class Module1
             *(int*)pslinkedlist_allocation = 0;
             *(int*)((int)pslinkedlist_allocation + 4) = 0;
         }
-        hf = pslinkedlist_allocation;
+        meshList = pslinkedlist_allocation;
     }
 
     /// <summary>
-    /// Meshes are appended to the shared list hf, so initializeMeshList must run first.
+    /// Meshes are appended to the shared list meshList, so initializeMeshList must run first.
     /// </summary>
     internal unsafe static void registerMesh(PSMesh* mesh)
     {
-        addToList(hf, (void*)mesh);
+        addToList(meshList, (void*)mesh);
     }
 
     internal unsafe static void initializeMutexHi()

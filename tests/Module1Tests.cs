@@ -232,7 +232,7 @@ public unsafe class Module1Tests
         Assert.Equal(2, *(int*)((int)mesh + 12));
         Assert.Equal((int)id, *(int*)((int)mesh + 16));
         Module1.registerMesh(mesh);
-        Assert.Contains((int)mesh, Elements(Module1.hf));
+        Assert.Contains((int)mesh, Elements(Module1.meshList));
 
         PSMesh* missing = Module1.initializeMesh((PSMesh*)Module1.@new(28u), null, Text(file), id);
         Assert.Equal(0, *(int*)missing);
