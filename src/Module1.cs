@@ -21,7 +21,7 @@ internal partial class Module1
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe void destroyString(std.o* p0);
+    public extern static unsafe void destroyString(std.basic_string* p0);
 
     [DllImport("msvcr90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -147,47 +147,47 @@ internal partial class Module1
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe void closeFileStream(std.ab* p0);
+    public extern static unsafe void closeFileStream(std.basic_ifstream* p0);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe std.o* createString(std.o* p0);
+    public extern static unsafe std.basic_string* createString(std.basic_string* p0);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe std.o* copyString(std.o* p0, std.o* p1);
+    public extern static unsafe std.basic_string* copyString(std.basic_string* p0, std.basic_string* p1);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe sbyte* getStringCharacter(std.o* p0, uint p1);
+    public extern static unsafe sbyte* getStringCharacter(std.basic_string* p0, uint p1);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe uint getStringLength(std.o* p0);
+    public extern static unsafe uint getStringLength(std.basic_string* p0);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe std.ab* openFileStream(std.ab* p0, sbyte* p1, int p2, int p3, int p4);
+    public extern static unsafe std.basic_ifstream* openFileStream(std.basic_ifstream* p0, sbyte* p1, int p2, int p3, int p4);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe void destroyFileStream(std.ab* p0);
+    public extern static unsafe void destroyFileStream(std.basic_ifstream* p0);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe std.p* readLine(std.p* p0, std.o* p1);
+    public extern static unsafe std.basic_istream* readLine(std.basic_istream* p0, std.basic_string* p1);
 
     [DllImport("msvcp90", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe std.o* concatenateString(std.o* p0, std.o* p1, sbyte* p2);
+    public extern static unsafe std.basic_string* concatenateString(std.basic_string* p0, std.basic_string* p1, sbyte* p2);
 
     [DllImport("user32", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]

@@ -3,9 +3,9 @@
 
 namespace std
 {
-    internal struct o { }
-    internal struct ab { }
-    internal struct p { }
+    internal struct basic_string { }
+    internal struct basic_ifstream { }
+    internal struct basic_istream { }
     internal struct ios_base { }
 }
 
