@@ -323,16 +323,15 @@ internal partial class Module1
         // nothing is measured until that flag is cleared.
         if (*(int*)((int)t + 56) == 0)
         {
-            CTimer* current_time_pointer = (CTimer*)((int)t + 8);
-            QueryPerformanceCounter((_LARGE_INTEGER*)current_time_pointer);
-            long current_time = *(long*)current_time_pointer;
+            QueryPerformanceCounter((_LARGE_INTEGER*)((int)t + 8));
+            long current_time = *(long*)((int)t + 8);
             float frequency = *(long*)t;
             // Elapsed time is the counter difference divided by the frequency. With a frequency of
             // 1,000,000 counts per second, a difference of 16,667 counts gives a delta of about
             // 0.0167 seconds.
-            float delta_time = (float)((float)(current_time - (*(long*)((int)t + 16))) / frequency);
+            float delta_time = (current_time - *(long*)((int)t + 16)) / frequency;
             *(float*)((int)t + 48) = delta_time;
-            *(float*)((int)t + 44) = (float)((float)(*(float*)((int)t + 44)) + (float)delta_time);
+            *(float*)((int)t + 44) += delta_time;
             *(int*)((int)t + 40) = (*(int*)((int)t + 40)) + 1;
             uint frame_count = (uint)(*(int*)((int)t + 40));
             long last_time_updated = (*(long*)((int)t + 24));
@@ -375,10 +374,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool isUnitOfType(PSUnit* t, int type)
     {
-        bool result;
         // The unit type is compared as an int stored at +312.
-        result = (*(int*)((int)t + 312) == type);
-        return result;
+        return *(int*)((int)t + 312) == type;
     }
 
     /// <summary>
@@ -420,10 +417,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool isMarked(PSGridPosition* t)
     {
-        bool result;
         // Any nonzero byte at +24 counts as marked.
-        result = (*(byte*)((int)t + 24) != (byte)0);
-        return result;
+        return *(byte*)((int)t + 24) != 0;
     }
 
     internal unsafe static int getMovementCost(PSGridPosition* t)
@@ -574,18 +569,18 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int updateMovementCost(PSGridPosition* t, PSGridPosition* referencePosition)
     {
-        int num;
+        int cost;
         if ((*(int*)((int)t + 12) != *(int*)((int)referencePosition + 12) && *(int*)((int)t + 16) != *(int*)((int)referencePosition + 16)))
         {
-            num = 14;
+            cost = 14;
         }
         else
         {
-            num = 10;
+            cost = 10;
         }
-        num += *(int*)((int)referencePosition + 32);
-        *(int*)((int)t + 32) = num;
-        return num;
+        cost += *(int*)((int)referencePosition + 32);
+        *(int*)((int)t + 32) = cost;
+        return cost;
     }
 
     internal unsafe static int updateHeuristicCost(PSGridPosition* t, PSGridPosition* referencePosition)
@@ -593,9 +588,9 @@ internal partial class Module1
         // The heuristic is the Manhattan distance scaled by 10 to match the step costs. From (2,3)
         // to (5,7) it gives (3+4)*10 = 70. Diagonal moves are not accounted for, so it can exceed
         // the true cost of a diagonal route.
-        int num = ((int)Math.Abs((*(int*)((int)referencePosition + 16)) - (*(int*)((int)t + 16))) + (int)Math.Abs((*(int*)((int)referencePosition + 12)) - (*(int*)((int)t + 12)))) * 10;
-        *(int*)((int)t + 36) = num;
-        return num;
+        int cost = (Math.Abs(*(int*)((int)referencePosition + 16) - *(int*)((int)t + 16)) + Math.Abs(*(int*)((int)referencePosition + 12) - *(int*)((int)t + 12))) * 10;
+        *(int*)((int)t + 36) = cost;
+        return cost;
     }
 
     /// <summary>
@@ -647,14 +642,14 @@ internal partial class Module1
         }
         else
         {
-            int num2 = 0;
+            int count = 0;
             PSLinkedNode* node_in_list = *(PSLinkedNode**)t;
             while (node_in_list != null)
             {
-                num2++;
+                count++;
                 node_in_list = *(PSLinkedNode**)node_in_list;
             }
-            if (index >= num2)
+            if (index >= count)
             {
                 addToList(t, element);
                 return;
@@ -732,14 +727,14 @@ internal partial class Module1
 
     internal unsafe static int getListCount(PSLinkedList* t)
     {
-        int num = 0;
+        int count = 0;
         PSLinkedNode* node_in_list = *(PSLinkedNode**)t;
         while (node_in_list != null)
         {
-            num++;
+            count++;
             node_in_list = *(PSLinkedNode**)node_in_list;
         }
-        return num;
+        return count;
     }
 
     /// <summary>
