@@ -5,7 +5,7 @@ using System.Threading;
 using Xunit;
 
 /// <summary>
-/// One test a job of Module1, run through Module1 as its static constructor leaves it.
+/// Tests of each part of Module1, run through Module1 as its static constructor leaves it.
 /// </summary>
 public unsafe class Module1Tests
 {
@@ -44,7 +44,7 @@ public unsafe class Module1Tests
         return position;
     }
 
-    // Job: the linked list.
+    // The linked list.
     [Fact]
     public void ListInsertsRemovesCopiesAndWalksFromTheIterator()
     {
@@ -72,7 +72,7 @@ public unsafe class Module1Tests
         Assert.True(Module1.getLastElement(list) == null);
     }
 
-    // Job: the grid of objects.
+    // The grid of objects.
     [Fact]
     public void GridKeepsAllObjectsApartFromActiveObjects()
     {
@@ -85,7 +85,7 @@ public unsafe class Module1Tests
         Assert.Equal(new[] { 2 }, Elements(Module1.getActiveObjects(grid)));
     }
 
-    // Job: path costs.
+    // Path costs.
     [Fact]
     public void PathScoringAddsStepsToTheParentsCost()
     {
@@ -107,7 +107,7 @@ public unsafe class Module1Tests
         Assert.True(Module1.isMarked(from));
     }
 
-    // Job: building a path.
+    // Building a path.
     [Fact]
     public void BuildPathListsTheStepsAfterTheStart()
     {
@@ -120,7 +120,7 @@ public unsafe class Module1Tests
         Assert.Equal(*(int*)path, *(int*)((int)path + 4));
     }
 
-    // Job: states and their transitions.
+    // States and their transitions.
     [Fact]
     public void EventsMoveAUnitAlongTheFirstMatchingTransition()
     {
@@ -143,7 +143,7 @@ public unsafe class Module1Tests
         Assert.Equal((int)walking, *(int*)((int)unit + 288));
     }
 
-    // Job: world transforms.
+    // World transforms.
     [Fact]
     public void WorldTransformStartsAsIdentityMatrices()
     {
@@ -163,7 +163,7 @@ public unsafe class Module1Tests
         Assert.Equal(0f, Module1.getTransformZ(transform));
     }
 
-    // Job: geometry.
+    // Geometry.
     [Fact]
     public void GeometryMeasuresDistancesAndAngles()
     {
@@ -172,7 +172,7 @@ public unsafe class Module1Tests
         Assert.Equal(-3 * Math.PI / 4, Module1.getAngle(-1f, 1f), 5);
     }
 
-    // Job: unit types.
+    // Unit types.
     [Fact]
     public void UnitTypeIsReadAt312()
     {
@@ -182,7 +182,7 @@ public unsafe class Module1Tests
         Assert.False(Module1.isUnitOfType(unit, 4));
     }
 
-    // Job: the frame timer.
+    // The frame timer.
     [Fact]
     public void TimerMeasuresFramesOnlyOnceStarted()
     {
@@ -206,7 +206,7 @@ public unsafe class Module1Tests
         Assert.Equal(0, *(int*)((int)timer + 40));
     }
 
-    // Job: the start, which makes the globals.
+    // The start, which makes the globals.
     [Fact]
     public void FirstUseMakesTheGlobals()
     {
@@ -219,7 +219,7 @@ public unsafe class Module1Tests
         Assert.Equal(Module1.cameraTargetZ, *(float*)((int)Module1.camera + 72));
     }
 
-    // Job: loading and registering meshes.
+    // Loading and registering meshes.
     [Fact]
     public void MeshLoadsFromAnXFileAndRegisters()
     {
